@@ -14,7 +14,7 @@ public class ratingScript : MonoBehaviour
     }
     void Start()
     {
-        
+        score = staticData.CollectData;
     }
 
     // Update is called once per frame
