@@ -47,7 +47,8 @@ namespace UnityEngine
             requested = sceneName;
         }
 
-        public static void Frame()
+        // one frame; true when it ended by loading a scene
+        public static bool Frame()
         {
             foreach (MonoBehaviour behaviour in Take(starting))
                 Call(behaviour, "Start");
@@ -69,8 +70,10 @@ namespace UnityEngine
                 doomed.Remove(gone);
                 Remove(gone.gone);
             }
-            if (requested != null)
-                LoadNow(requested);
+            if (requested == null)
+                return false;
+            LoadNow(requested);
+            return true;
         }
 
         public static List<MonoBehaviour> Behaviours()
