@@ -41,7 +41,10 @@ public static class Game
         if (command == "hold" && words.Length == 3 && words[1].Split('+').All(keys.ContainsKey) && float.TryParse(words[2], out float held))
             Hold(words[1].Split('+').Select(k => keys[k]).ToList(), FrameCount(held));
         else if (command == "press" && words.Length == 2 && keys.ContainsKey(words[1]))
+        {
             Hold(new List<KeyCode> { keys[words[1]] }, 1);
+            Frames(1);
+        }
         else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out float waited))
             Frames(FrameCount(waited));
         else if (command == "click" && (words.Length == 2 || words.Length == 3) && Click(words[1], words.ElementAtOrDefault(2)))
@@ -66,13 +69,13 @@ public static class Game
                 count++;
     }
 
+    // the keys count as released in the next frame that runs
     static void Hold(List<KeyCode> pressed, int frames)
     {
         Host.held.UnionWith(pressed);
         Frames(frames);
         Host.held.ExceptWith(pressed);
         Host.released.UnionWith(pressed);
-        Frames(1);
     }
 
     // what a button, or a pointer entering one, calls
