@@ -31,7 +31,7 @@ namespace UnityEngine
             builders[sceneName] = build;
         }
 
-        // the program's start: nothing of an earlier run is kept but what PlayerPrefs saved
+        // the program's start: PlayerPrefs are read again from their file
         public static void Start(string sceneName)
         {
             quit = false;
