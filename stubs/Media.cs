@@ -12,11 +12,6 @@ namespace UnityEngine
         {
             integers[name] = value;
         }
-
-        public int GetInteger(string name)
-        {
-            return integers.GetValueOrDefault(name);
-        }
     }
 
     public class AudioClip : Object
