@@ -25,13 +25,10 @@ public class GiveValue : MonoBehaviour
     {
         GradeAnimator = Rank.GetComponent<Animator>();
 
-        string cd = staticData.CollectData.ToString();
-        Collectable.text = cd + " / 65";
-        string hd = staticData.healthData.ToString();
-        Health.text = hd;
+        Collectable.text = staticData.CollectData.ToString() + " / 65";
+        Health.text = staticData.healthData.ToString();
 
-        string td = staticData.timeData;
-        Time.text = td;
+        Time.text = staticData.timeData;
 
 
         int collectrank = collectableRank(staticData.CollectData);
@@ -104,40 +101,33 @@ public class GiveValue : MonoBehaviour
     public void finalRank(int collectables, int time, int health){
         if(health == 0){
             GradeAnimator.SetInteger("grade", 0);
-            string r = "F";
-            GradeText.text = r; 
+            GradeText.text = "F"; 
         }
         else{
-            float ra = (collectables + time + health) / 3;
-            if(ra == 5){
+            float averageRank = (collectables + time + health) / 3;
+            if(averageRank == 5){
                 GradeAnimator.SetInteger("grade", 5);
-                string r = "S";
-                GradeText.text = r; 
+                GradeText.text = "S"; 
             }
-            else if(ra >= 4){
+            else if(averageRank >= 4){
                 GradeAnimator.SetInteger("grade", 4);
-                string r = "A";
-                GradeText.text = r; 
+                GradeText.text = "A"; 
             }
-            else if(ra >= 3){
+            else if(averageRank >= 3){
                 GradeAnimator.SetInteger("grade", 3);
-                string r = "B";
-                GradeText.text = r;
+                GradeText.text = "B";
             }
-            else if(ra >= 2){
+            else if(averageRank >= 2){
                 GradeAnimator.SetInteger("grade", 2);
-                string r = "C";
-                GradeText.text = r; 
+                GradeText.text = "C"; 
             }
-            else if(ra >= 1){
+            else if(averageRank >= 1){
                 GradeAnimator.SetInteger("grade", 1);
-                string r = "D";
-                GradeText.text = r;
+                GradeText.text = "D";
             }
             else{
                 GradeAnimator.SetInteger("grade", 0);
-                string r = "F";
-                GradeText.text = r; 
+                GradeText.text = "F"; 
             }
         }
     }
