@@ -265,7 +265,7 @@ public class playerMovement : MonoBehaviour
         }
 
         // player railing entry
-        if (collision.gameObject.tag == "Railing" && Math.Truncate((System.Double)(10 * playerRigidbody.velocity.y)) / 10 <= 0 && grounded == false)
+        if (collision.gameObject.tag == "Railing" && Math.Truncate(10 * playerRigidbody.velocity.y) / 10 <= 0 && grounded == false)
         {
             SetCurrentInteractionDirection();
             grounded = true;
@@ -278,7 +278,7 @@ public class playerMovement : MonoBehaviour
             HitObstacleStart();
         }
 
-        if (collision.gameObject.tag == "Bench" && Math.Truncate((System.Double)(10 * playerRigidbody.velocity.y)) / 10 <= 0 && grounded == false)
+        if (collision.gameObject.tag == "Bench" && Math.Truncate(10 * playerRigidbody.velocity.y) / 10 <= 0 && grounded == false)
         {
             playerRigidbody.velocity = new Vector2(playerRigidbody.velocity.x, 0);
             playerRigidbody.AddForce(transform.up * benchJumpHeight, ForceMode2D.Impulse);
@@ -300,7 +300,7 @@ public class playerMovement : MonoBehaviour
         }
 
         // player railing entry
-        else if (collision.gameObject.tag == "Railing" && Math.Truncate((System.Double)(10 * playerRigidbody.velocity.y)) / 10 <= 0 && grounded == false)
+        else if (collision.gameObject.tag == "Railing" && Math.Truncate(10 * playerRigidbody.velocity.y) / 10 <= 0 && grounded == false)
         {
             grounded = true;
             railingBoost = true;
