@@ -148,7 +148,6 @@ public class playerMovement : MonoBehaviour
         
             playerState = PlayerState.Accelerating;
             stillCounter = 0;
-            GameObject soundObj = GameObject.Find("soundFXObject(Clone)");
             if (currentVelocity.magnitude > maxPlayerVelocity)
             {
                 currentVelocity.Normalize();
