@@ -38,10 +38,10 @@ public class playerAnimationSpeedController : MonoBehaviour
         switch (playerState)
         {
             case playerMovement.PlayerState.Accelerating:
-                playerAnimator.speed = Math.Max(Math.Min(((currentVelocity.magnitude / playerMovementScript.maxPlayerVelocity) * 2), acceleratingSpeedMax), acceleratingSpeedMin);
+                playerAnimator.speed = Math.Max(Math.Min(((currentVelocity.magnitude / maxPlayerVelocity) * 2), acceleratingSpeedMax), acceleratingSpeedMin);
                 break;
             case playerMovement.PlayerState.Decay:
-                playerAnimator.speed = Math.Max(Math.Min((currentVelocity.magnitude / playerMovementScript.maxPlayerVelocity), decayingSpeedMax), decayingSpeedMin);
+                playerAnimator.speed = Math.Max(Math.Min((currentVelocity.magnitude / maxPlayerVelocity), decayingSpeedMax), decayingSpeedMin);
                 break;
             default:
                 playerAnimator.speed = 1f;
